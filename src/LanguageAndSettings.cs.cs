@@ -37,6 +37,11 @@ namespace Microsoft.Tools.WindowsInstallerXml.UX
             this.InitializeComponent();
 
             Title = root.getTranslatedString(2001);
+            textBlock0.Text = root.getTranslatedString(2002);
+            textBlock1.Text = root.getTranslatedString(2003);
+            textBlock2.Text = root.getTranslatedString(2004);
+            textBlock3.Text = root.getTranslatedString(2005);
+            textBlock4.Text = root.getTranslatedString(2006);
             
             // This order is the order shown in every list. All five combo boxes share this one
             // list instance.
